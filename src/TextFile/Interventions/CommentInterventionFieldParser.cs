@@ -1,0 +1,45 @@
+namespace Lordetro.Em2s.NetworkInterventions.Connectors {
+
+    using OndeoSystems.Em2s;
+    using OndeoSystems.Em2s.Execution;
+    using System;
+    using System.Data;
+    using System.Linq;
+
+    public class CommentInterventionFieldParser : IInterventionFieldParser {
+
+        readonly InterventionTextFileProvider fileProvider;
+
+        public CommentInterventionFieldParser(InterventionTextFileProvider provider) {
+            provider.IsNotNull();
+
+            fileProvider = provider;
+        }
+
+        public bool Parse(Intervention intervention, IDataRecord record, IAcquisitionContextBase context) {
+            
+            var fieldMapping = this.fileProvider.FieldMappings.SingleOrDefault(field => field.Type == InterventionTextFileFieldType.Comment) ;
+            var position = ParseHelper.GetPosition(record, context, fieldMapping, "CommentIntervention");
+
+            if (position < 0) {
+                return false;
+            }
+
+            if (position >= record.FieldCount) {
+                context.ReportWarning(InterventionResources.ParseColumnError, position);
+            }
+            else {
+
+                if ( ParseHelper.IsNullValue(record, position, this.fileProvider.FormatSettings) ) {
+                    return true;
+                }
+
+                intervention.Comment = record.GetString(position);
+            }
+
+            return true;
+        }
+
+    }
+
+}

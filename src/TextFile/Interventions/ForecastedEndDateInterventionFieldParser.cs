@@ -1,0 +1,49 @@
+namespace Lordetro.Em2s.NetworkInterventions.Connectors {
+
+    using OndeoSystems.Em2s;
+    using OndeoSystems.Em2s.Data;
+    using OndeoSystems.Em2s.Execution;
+    using System;
+    using System.Data;
+    using System.Linq;
+
+    public class ForecastedEndDateInterventionFieldParser : IInterventionFieldParser {
+
+        readonly InterventionTextFileProvider fileProvider;
+
+        public ForecastedEndDateInterventionFieldParser(InterventionTextFileProvider provider) {
+            provider.IsNotNull();
+
+            fileProvider = provider;
+        }
+
+        public bool Parse(Intervention intervention, IDataRecord record, IAcquisitionContextBase context) {
+
+            var fieldMapping = this.fileProvider.FieldMappings.SingleOrDefault(field => field.Type == InterventionTextFileFieldType.ForecastedEndDate);
+            var position = ParseHelper.GetPosition(record, context, fieldMapping, "ForecastedEndDateIntervention");
+
+            if (position < 0) {
+                return false;
+            }
+
+            if (position >= record.FieldCount) {
+                context.ReportWarning(InterventionResources.ParseColumnError, position);
+            } else {
+
+                if (ParseHelper.IsNullValue(record, position, this.fileProvider.FormatSettings)) {
+                    return true;
+                }
+
+                var endDate = record.GetDateTimeNull(position);
+
+                if (endDate.HasValue) {
+                    intervention.ForecastedEndDate = context.TimeService.ConvertTimeToUtc(DateTime.SpecifyKind(endDate.Value, DateTimeKind.Local));
+                }
+
+            }
+
+            return true;
+        }
+    }
+
+}

@@ -1,0 +1,49 @@
+namespace Lordetro.Em2s.NetworkInterventions.Connectors {
+
+    using OndeoSystems.Em2s;
+    using OndeoSystems.Em2s.Data;
+    using OndeoSystems.Em2s.Execution;
+    using System;
+    using System.Data;
+    using System.Linq;
+
+    public class ForecastedStartDateInterventionFieldParser : IInterventionFieldParser {
+
+        readonly InterventionTextFileProvider fileProvider;
+
+        public ForecastedStartDateInterventionFieldParser(InterventionTextFileProvider provider) {
+            provider.IsNotNull();
+
+            fileProvider = provider;
+        }
+
+        public bool Parse(Intervention intervention, IDataRecord record, IAcquisitionContextBase context) {
+
+            var fieldMapping = this.fileProvider.FieldMappings.SingleOrDefault(field => field.Type == InterventionTextFileFieldType.ForecastedStartDate);
+            var position = ParseHelper.GetPosition(record, context, fieldMapping, "ForecastedStartDateIntervention");
+
+            if (position < 0) {
+                return false;
+            }
+
+            if (position >= record.FieldCount) {
+                context.ReportWarning(InterventionResources.ParseColumnError, position);
+            } else {
+
+                if (ParseHelper.IsNullValue(record, position, this.fileProvider.FormatSettings)) {
+                    return true;
+                }
+
+                var beginDate = record.GetDateTimeNull(position);
+
+                if (beginDate.HasValue) {
+                    intervention.ForecastedStartDate = context.TimeService.ConvertTimeToUtc(DateTime.SpecifyKind(beginDate.Value, DateTimeKind.Local));
+                }
+
+            }
+
+            return true;
+        }
+    }
+
+}
