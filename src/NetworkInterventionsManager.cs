@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using RallavikSystems.Em2s;
-using RallavikSystems.Em2s.Execution;
+using FendaVia.Em2s;
+using FendaVia.Em2s.Execution;
 using Lordetro.Em2s.NetworkInterventions.Entities;
 
 namespace Lordetro.Em2s.NetworkInterventions

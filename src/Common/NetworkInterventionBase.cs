@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Newtonsoft.Json;
-using RallavikSystems.Em2s;
+using FendaVia.Em2s;
 using Lordetro.Em2s.NetworkInterventions.Entities;
 
 namespace Lordetro.Em2s.NetworkInterventions

@@ -4,9 +4,9 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Diagnostics;
 using System.Runtime.Serialization;
-using RallavikSystems.Em2s;
-using RallavikSystems.Em2s.Configuration;
-using RallavikSystems.Em2s.Execution;
+using FendaVia.Em2s;
+using FendaVia.Em2s.Configuration;
+using FendaVia.Em2s.Execution;
 #pragma warning disable S1694
 
 /// <summary>

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
-using RallavikSystems.Em2s;
+using FendaVia.Em2s;
 
 namespace Lordetro.Em2s.NetworkInterventions
 {

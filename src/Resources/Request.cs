@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using RallavikSystems.Em2s;
+using FendaVia.Em2s;
 
 namespace Lordetro.Em2s.NetworkInterventions
 {

@@ -1,5 +1,5 @@
 using System;
-using RallavikSystems.Em2s;
+using FendaVia.Em2s;
 
 namespace Lordetro.Em2s.NetworkInterventions.Sql
 {

@@ -6,9 +6,9 @@ using System.IO;
 using System.Linq;
 using System.Runtime.Serialization;
 using Lordetro.Em2s.NetworkInterventions.GisApi;
-using OndeoSystems.Em2s;
-using OndeoSystems.Em2s.Configuration;
-using OndeoSystems.Em2s.Execution;
+using FendaVia.Em2s;
+using FendaVia.Em2s.Configuration;
+using FendaVia.Em2s.Execution;
 
 namespace Lordetro.Em2s.NetworkInterventions.Connectors
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using OndeoSystems.Em2s;
+using FendaVia.Em2s;
 
 namespace Lordetro.Em2s.NetworkInterventions.Connectors
 {

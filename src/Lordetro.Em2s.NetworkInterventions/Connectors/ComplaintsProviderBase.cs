@@ -29,8 +29,8 @@ namespace Lordetro.Em2s.NetworkInterventions.Connectors
     /// Gets or sets the parent entity resolver
     /// </summary>
     [DataMember]
-    [OndeoSystems.Em2s.Configuration.ConfigurationPersistable]
-    [OndeoSystems.Em2s.LocalizableDisplayName(typeof(InterventionUIResources), nameof(InterventionUIResources.ParentEntityResolver))]
+    [FendaVia.Em2s.Configuration.ConfigurationPersistable]
+    [FendaVia.Em2s.LocalizableDisplayName(typeof(InterventionUIResources), nameof(InterventionUIResources.ParentEntityResolver))]
     [System.ComponentModel.DataAnnotations.Required]
     public NetworkInterventionsParentEntityResolverBase ParentEntityResolver { get; set; }
   }

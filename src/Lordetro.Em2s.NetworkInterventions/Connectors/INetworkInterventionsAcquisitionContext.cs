@@ -1,6 +1,6 @@
 using System;
-using OndeoSystems.Em2s;
-using OndeoSystems.Em2s.Execution;
+using FendaVia.Em2s;
+using FendaVia.Em2s.Execution;
 
 namespace Lordetro.Em2s.NetworkInterventions.Connectors
 {

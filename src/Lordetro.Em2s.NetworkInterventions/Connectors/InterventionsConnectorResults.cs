@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Lordetro.Em2s.NetworkInterventions.GisApi;
-using OndeoSystems.Em2s;
+using FendaVia.Em2s;
 
 namespace Lordetro.Em2s.NetworkInterventions.Connectors
 {

@@ -1,5 +1,5 @@
-using OndeoSystems.Em2s;
-using OndeoSystems.Em2s.Execution;
+using FendaVia.Em2s;
+using FendaVia.Em2s.Execution;
 using System;
 using System.Collections.Generic;
 

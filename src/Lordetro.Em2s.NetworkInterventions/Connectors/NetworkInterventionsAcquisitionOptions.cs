@@ -1,6 +1,6 @@
 using System;
 using System.Threading;
-using OndeoSystems.Em2s;
+using FendaVia.Em2s;
 
 namespace Lordetro.Em2s.NetworkInterventions.Connectors
 {

@@ -1,9 +1,9 @@
 using System;
 using System.Diagnostics;
 using System.Runtime.Serialization;
-using OndeoSystems.Em2s;
-using OndeoSystems.Em2s.Configuration;
-using OndeoSystems.Em2s.Execution;
+using FendaVia.Em2s;
+using FendaVia.Em2s.Configuration;
+using FendaVia.Em2s.Execution;
 
 namespace Lordetro.Em2s.NetworkInterventions.Connectors
 {

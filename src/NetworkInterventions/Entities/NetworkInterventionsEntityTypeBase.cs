@@ -3,7 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Diagnostics.Contracts;
 using System.Runtime;
 using System.Runtime.Serialization;
-using OndeoSystems.Em2s;
+using FendaVia.Em2s;
 
 namespace Lordetro.Em2s.NetworkInterventions.Entities
 {

@@ -2,7 +2,7 @@ using System;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
-using OndeoSystems.Em2s;
+using FendaVia.Em2s;
 
 namespace Lordetro.Em2s.NetworkInterventions.GisApi
 {

@@ -1,5 +1,5 @@
 using System.Runtime.Serialization;
-using OndeoSystems.Em2s;
+using FendaVia.Em2s;
 
 namespace Lordetro.Em2s.NetworkInterventions.GisApi
 {

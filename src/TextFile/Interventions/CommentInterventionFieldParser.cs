@@ -1,7 +1,7 @@
 namespace Lordetro.Em2s.NetworkInterventions.Connectors {
 
-    using OndeoSystems.Em2s;
-    using OndeoSystems.Em2s.Execution;
+    using FendaVia.Em2s;
+    using FendaVia.Em2s.Execution;
     using System;
     using System.Data;
     using System.Linq;

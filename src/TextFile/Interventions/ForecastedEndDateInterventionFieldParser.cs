@@ -1,8 +1,8 @@
 namespace Lordetro.Em2s.NetworkInterventions.Connectors {
 
-    using OndeoSystems.Em2s;
-    using OndeoSystems.Em2s.Data;
-    using OndeoSystems.Em2s.Execution;
+    using FendaVia.Em2s;
+    using FendaVia.Em2s.Data;
+    using FendaVia.Em2s.Execution;
     using System;
     using System.Data;
     using System.Linq;

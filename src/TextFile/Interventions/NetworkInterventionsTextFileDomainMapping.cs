@@ -1,7 +1,7 @@
 namespace Lordetro.Em2s.NetworkInterventions.Connectors {
 
-    using OndeoSystems.Em2s;
-    using OndeoSystems.Em2s.Configuration;
+    using FendaVia.Em2s;
+    using FendaVia.Em2s.Configuration;
     using System.ComponentModel.DataAnnotations;
 
     using System.Runtime.Serialization;

@@ -2,9 +2,9 @@ namespace Lordetro.Em2s.NetworkInterventions.Connectors.TextFile.Complaints;
 
 using System.ComponentModel.DataAnnotations;
 using System.Runtime.Serialization;
-using RallavikSystems.Em2s;
-using RallavikSystems.Em2s.Configuration;
-using RallavikSystems.Em2s.Data.Text;
+using FendaVia.Em2s;
+using FendaVia.Em2s.Configuration;
+using FendaVia.Em2s.Data.Text;
 
 /// <summary>
 /// Mapping between complaint field and text file filed

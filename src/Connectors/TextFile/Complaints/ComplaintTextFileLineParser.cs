@@ -3,9 +3,9 @@ namespace Lordetro.Em2s.NetworkInterventions.Connectors.TextFile.Complaints;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using RallavikSystems.Em2s;
-using RallavikSystems.Em2s.Data.Text;
-using RallavikSystems.Em2s.Execution;
+using FendaVia.Em2s;
+using FendaVia.Em2s.Data.Text;
+using FendaVia.Em2s.Execution;
 
 /// <summary>
 /// A line parser that will generate <see cref="Complaint"/> instances based on text file provider Mapping Settings and format settings.

@@ -6,11 +6,11 @@ using System.ComponentModel.DataAnnotations;
 using System.Diagnostics;
 using System.Linq;
 using System.Runtime.Serialization;
-using RallavikSystems.Em2s;
-using RallavikSystems.Em2s.Configuration;
-using RallavikSystems.Em2s.Data.Text;
-using RallavikSystems.Em2s.Execution;
-using RallavikSystems.Em2s.IO;
+using FendaVia.Em2s;
+using FendaVia.Em2s.Configuration;
+using FendaVia.Em2s.Data.Text;
+using FendaVia.Em2s.Execution;
+using FendaVia.Em2s.IO;
 
 /// <summary>
 /// Text file provider for importing complaints.
@@ -165,7 +165,7 @@ public class ComplaintTextFileProvider : ComplaintsProviderBase, IFileAcquisitio
         {
             foreach (var complaint in complaints)
             {
-                var parentEntity = ParentEntityResolver.Resolve(context.Application, complaint);
+                var parentEntity = ParentEntityResolver.Resolve(context.Application, complaint, null);
                 if (parentEntity is null)
                 {
                     context.ReportError(ComplaintResources.ResolvingParentEntityError);

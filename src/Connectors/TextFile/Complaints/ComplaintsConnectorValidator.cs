@@ -1,8 +1,8 @@
 namespace Lordetro.Em2s.NetworkInterventions.Connectors.TextFile.Complaints;
 
 using System.Linq;
-using RallavikSystems.Em2s;
-using RallavikSystems.Em2s.Configuration;
+using FendaVia.Em2s;
+using FendaVia.Em2s.Configuration;
 
 /// <summary>
 /// Validator of the <see cref="ComplaintsConnector"/> type.

@@ -10,7 +10,6 @@ using FendaVia.Em2s.Configuration;
 using FendaVia.Em2s.Data.Text;
 using FendaVia.Em2s.Execution;
 using FendaVia.Em2s.IO;
-using FendaVia.Em2s.Connectors;
 
 namespace Lordetro.Em2s.NetworkInterventions.Connectors {
     /// <summary>

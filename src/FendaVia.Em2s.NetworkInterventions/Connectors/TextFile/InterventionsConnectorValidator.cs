@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using FendaVia.Em2s;
 using FendaVia.Em2s.Configuration;
 using System.Linq;
-using FendaVia.Em2s.Connectors;
 
 namespace Lordetro.Em2s.NetworkInterventions.Connectors
 {

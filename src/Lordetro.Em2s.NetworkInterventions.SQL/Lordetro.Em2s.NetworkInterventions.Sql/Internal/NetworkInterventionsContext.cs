@@ -1,7 +1,6 @@
 using Microsoft.EntityFrameworkCore;
 using System;
 using Lordetro.Em2s.NetworkInterventions.Sql;
-using RallavikSystems.Em2s.Core.IO;
 
 namespace Lordetro.Em2s.NetworkInterventions.Sql
 {

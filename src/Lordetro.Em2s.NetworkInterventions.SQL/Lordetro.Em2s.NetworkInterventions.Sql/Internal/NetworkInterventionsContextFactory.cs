@@ -1,5 +1,5 @@
 using Microsoft.EntityFrameworkCore.Design;
-using RallavikSystems.Em2s.Data.Sql;
+using FendaVia.Em2s.Data.Sql;
 
 namespace Lordetro.Em2s.NetworkInterventions.Sql
 {

@@ -1,0 +1,47 @@
+namespace Lordetro.Em2s.NetworkInterventions.Connectors {
+
+    using FendaVia.Em2s;
+    using FendaVia.Em2s.Data;
+    using FendaVia.Em2s.Execution;
+    using System;
+    using System.Data;
+    using System.Linq;
+
+    public class StartDateInterventionFieldParser : IInterventionFieldParser {
+
+        readonly InterventionTextFileProvider fileProvider;
+
+        public StartDateInterventionFieldParser(InterventionTextFileProvider provider) {
+            provider.IsNotNull();
+
+            fileProvider = provider;
+        }
+
+        public bool Parse(Intervention intervention, IDataRecord record, IAcquisitionContextBase context) {
+
+            var fieldMapping = this.fileProvider.FieldMappings.SingleOrDefault(field => field.Type == InterventionTextFileFieldType.StartDate);
+            var position = ParseHelper.GetPosition(record, context, fieldMapping, "StartDateIntervention");
+
+            if (position < 0) {
+                return false;
+            }
+
+            if (position >= record.FieldCount) {
+                context.ReportWarning(InterventionResources.ParseColumnError, position);
+                return true;
+            }
+
+            if (ParseHelper.IsNullValue(record, position, this.fileProvider.FormatSettings)) {
+                return true;
+            }
+
+            var startDate = record.GetDateTimeNull(position);
+
+            if (startDate.HasValue) {
+                intervention.RealizationStartDate = context.TimeService.ConvertTimeToUtc(DateTime.SpecifyKind(startDate.Value, DateTimeKind.Local));
+            }
+            return true;
+        }
+    }
+
+}
