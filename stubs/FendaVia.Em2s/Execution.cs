@@ -1,8 +1,10 @@
 // Stand-in for the EM2S platform: the application, its services, execution and acquisition contexts, connectors.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading;
 using FendaVia.Em2s.Configuration;
 using Microsoft.Extensions.DependencyInjection;
@@ -67,6 +69,7 @@ namespace FendaVia.Em2s.Execution
         {
             EntityStore = entityStore;
             services.AddSingleton<IExecutionApplication>(this);
+            services.AddSingleton(entityStore);
         }
 
         public EntityStore EntityStore { get; }
@@ -136,9 +139,9 @@ namespace FendaVia.Em2s.Execution
         ExecutionRepository ExecutionRepository { get; }
     }
 
-    public sealed class ExecutionContext : IExecutionContext
+    public sealed class PlatformExecutionContext : IExecutionContext
     {
-        public ExecutionContext(ExecutionApplication application, ITimeService timeService)
+        public PlatformExecutionContext(ExecutionApplication application, ITimeService timeService)
         {
             Application = application;
             EntityStore = application.EntityStore;
@@ -199,9 +202,17 @@ namespace FendaVia.Em2s.Execution
 
         public T GetService<T>() => Application.GetService<T>();
 
-        public void ReportError(string format, params object[] args) => errors.Add(format.FormatCurrentCulture(args));
+        public void ReportError(string format, params object[] args) => errors.Add(Format(format, args));
 
-        public void ReportWarning(string format, params object[] args) => warnings.Add(format.FormatCurrentCulture(args));
+        public void ReportWarning(string format, params object[] args) => warnings.Add(Format(format, args));
+
+        /// <summary>Fills the placeholders that have an argument; those that have none stay as written.</summary>
+        private static string Format(string format, object[] args) =>
+            Regex.Replace(format, @"\{(\d+)(:[^}]*)?\}", match =>
+            {
+                var index = int.Parse(match.Groups[1].Value, CultureInfo.InvariantCulture);
+                return index < args.Length ? ("{0" + match.Groups[2].Value + "}").FormatCurrentCulture(args[index]) : match.Value;
+            });
     }
 
     public enum ConnectorStatus
