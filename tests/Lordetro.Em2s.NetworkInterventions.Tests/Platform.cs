@@ -46,6 +46,13 @@ namespace Lordetro.Em2s.NetworkInterventions.Tests
 
         public string Database => Path.Combine(Folder, "interventions.db");
 
+        /// <summary>Registers the module with SQL storage in the folder's database, as the platform does.</summary>
+        public INetworkInterventionsManager RegisterSql()
+        {
+            Application.AddNetworkInterventions().UseSqlNetworkInterventionsRepository(options => options.ConnectionString = "Data Source=" + Database);
+            return Application.GetService<INetworkInterventionsManager>();
+        }
+
         public void Write(string name, params string[] lines) => File.WriteAllLines(Path.Combine(Folder, name), lines);
 
         /// <summary>An interventions connector over the folder: each field in the given column order.</summary>

@@ -243,6 +243,7 @@ namespace Lordetro.Em2s.NetworkInterventions.Sql
             }
             var complaintDatabase = new ComplaintDatabase
             {
+                Id = complaint.Id,
                 TypeId = complaint.TypeId,
                 Address = complaint.Address,
                 CityReference = complaint.CityReference,
