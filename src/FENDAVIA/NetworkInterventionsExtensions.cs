@@ -5,6 +5,7 @@ using Microsoft.EntityFrameworkCore;
 
 using FendaVia.Em2s;
 using FendaVia.Em2s.Execution;
+using Lordetro.Em2s.NetworkInterventions.GisApi;
 using Lordetro.Em2s.NetworkInterventions.Sql;
 
 namespace Lordetro.Em2s.NetworkInterventions {
@@ -37,6 +38,7 @@ namespace Lordetro.Em2s.NetworkInterventions {
             }
 
             configuration.RegisterEntityStoreService<INetworkInterventionsManager, NetworkInterventionsManager>();
+            configuration.RegisterEntityStoreService<IGisApiServiceClientFactory, GeoConceptApiServiceClientFactory>();
 
             return new NetworkInterventionsConfigurationServiceBuilder(configuration);
         }
