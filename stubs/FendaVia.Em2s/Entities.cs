@@ -53,16 +53,12 @@ namespace FendaVia.Em2s
         internal void Save(IEntitySavingContext context) => OnSave(context);
 
         internal void Validate(IObjectValidationContext context) => OnValidate(context);
-
-        public override string ToString() => Name ?? base.ToString();
     }
 
     /// <summary>A reference from a configuration object to an entity of the store.</summary>
     public sealed class EntityReference<T> where T : EntityBase
     {
         public T Instance { get; set; }
-
-        public Guid? Id => Instance?.Id;
     }
 
     /// <summary>A time zone entity converting times to and from UTC.</summary>

@@ -91,8 +91,6 @@ namespace FendaVia.Em2s.Execution
 
     public interface ITimeService
     {
-        SystemTimeZone TimeZone { get; }
-
         DateTime ConvertTimeToUtc(DateTime time);
     }
 
