@@ -86,25 +86,40 @@ namespace Lordetro.Em2s.NetworkInterventions.Tests
                 "Cannot resolve parent entity of network intervention",
             }, results.Errors);
             Assert.Equal(new[] { "\"95\" is not a valid latitude value on line {1}", "\"mer\" parameter couldn't be mapped" }, results.Warnings);
+
+            connector = platform.Interventions(Id, CreationDate, InterventionTextFileFieldType.Type, Domain, ForecastedStartDate, ForecastedEndDate, StartDate, EndDate, InterventionTextFileFieldType.GeoLocationAccuracy);
+            platform.Write("interventions_2.csv",
+                "P;2026-03-01 10:00:00;LEAK;eau;01/03/2026;;;;Good",
+                "Q;2026-03-01 10:00:00;LEAK;eau;;01/03/2026;;;Good",
+                "R;2026-03-01 10:00:00;LEAK;eau;;;01/03/2026;;Good",
+                "S;2026-03-01 10:00:00;LEAK;eau;;;;01/03/2026;Good",
+                "T;2026-03-01 10:00:00;LEAK;eau;;;;;7");
+
+            results = connector.Acquire(platform.Execution, Platform.Window);
+
+            var kept = Assert.Single(results.Interventions);
+            Assert.Equal(("T", GeoLocationAccuracy.Unknown), (kept.InterventionReference, kept.GeoLocationAccuracy));
+            Assert.Equal(new[] { 4, 5, 6, 7 }.Select(position => $"\"yyyy-MM-dd HH:mm:ss\" is not a valid {position} parameter"), results.Errors);
+            Assert.Equal(new[] { "The network intervention \"7\" is not geolocated" }, results.Warnings);
         }
 
         [Fact]
         public void FaultyComplaintLinesAreReported()
         {
             using var platform = new Platform();
-            var connector = platform.Complaints(ComplaintTextFileFieldType.Id, ComplaintTextFileFieldType.CreationDate, ComplaintTextFileFieldType.Type, ComplaintTextFileFieldType.ComplaintDomain, ComplaintTextFileFieldType.Latitude);
+            var connector = platform.Complaints(ComplaintTextFileFieldType.Id, ComplaintTextFileFieldType.CreationDate, ComplaintTextFileFieldType.Type, ComplaintTextFileFieldType.ComplaintDomain, ComplaintTextFileFieldType.Latitude, ComplaintTextFileFieldType.GeoLocationAccuracy);
             platform.Write("complaints_1.csv",
-                "R1;2026-03-01 10:00:00;NOISE;eau;95",
-                "R2;2026-03-01 10:00:00;BARK;eau;45",
-                "R3;bad;NOISE;eau;45",
-                ";2026-03-01 10:00:00;NOISE;eau;45",
-                "R5;2026-03-01 10:00:00;NOISE;mer;45");
+                "R1;2026-03-01 10:00:00;NOISE;eau;95;7",
+                "R2;2026-03-01 10:00:00;BARK;eau;45;Good",
+                "R3;bad;NOISE;eau;45;Good",
+                ";2026-03-01 10:00:00;NOISE;eau;45;Good",
+                "R5;2026-03-01 10:00:00;NOISE;mer;45;Good");
 
             var results = connector.Acquire(platform.Execution, Platform.Window);
 
             Assert.Equal("R1", Assert.Single(results.Complaints).RequestReference);
             Assert.Equal(new[] { "Alert import - MappingType", "Complaints text import - Import file - cannot parse date", "Can't find parent Entity" }, results.Errors);
-            Assert.Equal(new[] { "Complaints text import - latitude value is not valid.", "Text file import - MappingDomain" }, results.Warnings);
+            Assert.Equal(new[] { "Geolocation accuracy is lower than 7", "Complaints text import - latitude value is not valid.", "Text file import - MappingDomain" }, results.Warnings);
         }
 
         [Fact]

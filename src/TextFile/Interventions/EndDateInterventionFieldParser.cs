@@ -35,10 +35,16 @@ namespace Lordetro.Em2s.NetworkInterventions.Connectors {
                 return true;
             }
 
-            var endDate = record.GetDateTimeNull(position);
+            try {
+                var endDate = record.GetDateTimeNull(position);
 
-            if (endDate.HasValue) {
-                intervention.RealizationEndDate = context.TimeService.ConvertTimeToUtc(DateTime.SpecifyKind(endDate.Value, DateTimeKind.Local));
+                if (endDate.HasValue) {
+                    intervention.RealizationEndDate = context.TimeService.ConvertTimeToUtc(DateTime.SpecifyKind(endDate.Value, DateTimeKind.Local));
+                }
+            }
+            catch (FormatException) {
+                context.ReportError(InterventionResources.ParseDateTimeInvalidError, this.fileProvider.FormatSettings.DateTimeFormat, fieldMapping.Position.ToString());
+                return false;
             }
             return true;
         }

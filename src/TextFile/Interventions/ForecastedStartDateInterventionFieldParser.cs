@@ -34,10 +34,16 @@ namespace Lordetro.Em2s.NetworkInterventions.Connectors {
                     return true;
                 }
 
-                var beginDate = record.GetDateTimeNull(position);
+                try {
+                    var beginDate = record.GetDateTimeNull(position);
 
-                if (beginDate.HasValue) {
-                    intervention.ForecastedStartDate = context.TimeService.ConvertTimeToUtc(DateTime.SpecifyKind(beginDate.Value, DateTimeKind.Local));
+                    if (beginDate.HasValue) {
+                        intervention.ForecastedStartDate = context.TimeService.ConvertTimeToUtc(DateTime.SpecifyKind(beginDate.Value, DateTimeKind.Local));
+                    }
+                }
+                catch (FormatException) {
+                    context.ReportError(InterventionResources.ParseDateTimeInvalidError, this.fileProvider.FormatSettings.DateTimeFormat, fieldMapping.Position.ToString());
+                    return false;
                 }
 
             }

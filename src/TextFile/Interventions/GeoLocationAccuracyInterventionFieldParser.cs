@@ -32,7 +32,7 @@ namespace Lordetro.Em2s.NetworkInterventions.Connectors {
             }
             else {
                 var geolocationAccuracy = record.GetString(position);
-                if (Enum.TryParse(geolocationAccuracy, out GeoLocationAccuracy geolocationAccuracyEnumValue)) {
+                if (Enum.TryParse(geolocationAccuracy, out GeoLocationAccuracy geolocationAccuracyEnumValue) && Enum.IsDefined(geolocationAccuracyEnumValue)) {
                     intervention.GeoLocationAccuracy = geolocationAccuracyEnumValue;
                 }
                 else {

@@ -35,10 +35,16 @@ namespace Lordetro.Em2s.NetworkInterventions.Connectors {
                 return true;
             }
 
-            var startDate = record.GetDateTimeNull(position);
+            try {
+                var startDate = record.GetDateTimeNull(position);
 
-            if (startDate.HasValue) {
-                intervention.RealizationStartDate = context.TimeService.ConvertTimeToUtc(DateTime.SpecifyKind(startDate.Value, DateTimeKind.Local));
+                if (startDate.HasValue) {
+                    intervention.RealizationStartDate = context.TimeService.ConvertTimeToUtc(DateTime.SpecifyKind(startDate.Value, DateTimeKind.Local));
+                }
+            }
+            catch (FormatException) {
+                context.ReportError(InterventionResources.ParseDateTimeInvalidError, this.fileProvider.FormatSettings.DateTimeFormat, fieldMapping.Position.ToString());
+                return false;
             }
             return true;
         }

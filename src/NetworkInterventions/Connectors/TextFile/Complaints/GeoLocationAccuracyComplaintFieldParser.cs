@@ -52,7 +52,7 @@ namespace Lordetro.Em2s.NetworkInterventions.Connectors
 			else
 			{
 				var enumString = record.GetString(position);
-				if (Enum.TryParse(enumString, out GeoLocationAccuracy enumparsed))
+				if (Enum.TryParse(enumString, out GeoLocationAccuracy enumparsed) && Enum.IsDefined(enumparsed))
 					complaint.GeoLocationAccuracy = enumparsed;
 				else
 					context.ReportWarning(ComplaintResources.ParseGeolocationAccuracyWarning, enumString, position);
