@@ -22,13 +22,15 @@ namespace Lordetro.Em2s.NetworkInterventions.Tests
             new KnownAddress("3 place Bellecour", "69002", "Lyon", 4.832, 45.757),
         };
 
+        private const string Token = "to+ken";
+
         private static GisCoordinatesLocatorSettings Settings(Platform platform, string url) =>
-            platform.Store.Save(new GisCoordinatesLocatorSettings { Url = url, ApiKey = "key", ApiToken = "token", CountryCode = "FR" });
+            platform.Store.Save(new GisCoordinatesLocatorSettings { Url = url, ApiKey = "key", ApiToken = Token, CountryCode = "FR" });
 
         [Fact]
         public void ImportedInterventionsAreGeolocatedByAddress()
         {
-            using var server = new GeoConceptServer(Addresses, "key", "token");
+            using var server = new GeoConceptServer(Addresses, "key", Token);
             using var platform = new Platform();
             platform.Application.AddNetworkInterventions();
             Settings(platform, server.Url);
@@ -38,29 +40,30 @@ namespace Lordetro.Em2s.NetworkInterventions.Tests
                 "G;2026-03-01 10:00:00;LEAK;eau;12 rue de la Paix;69001;Lyon",
                 "M;2026-03-01 10:00:00;LEAK;eau;14 rue de la Paix;69001;Lyon",
                 "B;2026-03-01 10:00:00;LEAK;eau;12 rue de la Paix;69009;Lyon",
-                "U;2026-03-01 10:00:00;LEAK;eau;1 avenue Foch;75016;Paris");
+                "U;2026-03-01 10:00:00;LEAK;eau;1 avenue Foch;75016;Paris",
+                "N;2026-03-01 10:00:00;LEAK;eau;;;");
 
             var results = connector.Acquire(platform.Execution, Platform.Window);
 
-            Assert.Empty(results.Errors);
-            Assert.Equal(new[] { "G:Good:45.76:4.83", "M:Medium:45.76:4.83", "B:Bad:45.76:4.83", "U:Unknown:0:0" },
+            Assert.Contains(nameof(InvalidOperationException), Assert.Single(results.Errors));
+            Assert.Equal(new[] { "G:Good:45.76:4.83", "M:Medium:45.76:4.83", "B:Bad:45.76:4.83", "U:Unknown:0:0", "N:None:0:0" },
                 results.Interventions.Select(i => FormattableString.Invariant($"{i.InterventionReference}:{i.GeoLocationAccuracy}:{i.Latitude}:{i.Longitude}")));
         }
 
         [Fact]
         public void ImportedComplaintsAreGeolocatedByAddress()
         {
-            using var server = new GeoConceptServer(Addresses, "key", "token");
+            using var server = new GeoConceptServer(Addresses, "key", Token);
             using var platform = new Platform();
             platform.Application.AddNetworkInterventions();
             Settings(platform, server.Url);
             var connector = platform.Complaints(ComplaintTextFileFieldType.Id, ComplaintTextFileFieldType.CreationDate, ComplaintTextFileFieldType.Type, ComplaintTextFileFieldType.ComplaintDomain, ComplaintTextFileFieldType.AddressLine, ComplaintTextFileFieldType.PostCode, ComplaintTextFileFieldType.City);
             connector.GeolocateComplaints = true;
-            platform.Write("complaints_1.csv", "Q1;2026-03-01 10:00:00;NOISE;eau;3 place Bellecour;69002;Lyon");
+            platform.Write("complaints_1.csv", "Q1;2026-03-01 10:00:00;NOISE;eau;3 place Bellecour;69002;Lyon", "Q2;2026-03-01 10:00:00;NOISE;eau;;;");
 
-            var complaint = Assert.Single(connector.Acquire(platform.Execution, Platform.Window).Complaints);
+            var complaints = connector.Acquire(platform.Execution, Platform.Window).Complaints;
 
-            Assert.Equal((GeoLocationAccuracy.Good, 45.757, 4.832), (complaint.GeoLocationAccuracy, complaint.Latitude, complaint.Longitude));
+            Assert.Equal(new[] { (GeoLocationAccuracy.Good, 45.757, 4.832), (GeoLocationAccuracy.None, 0, 0) }, complaints.Select(c => (c.GeoLocationAccuracy, c.Latitude, c.Longitude)));
         }
 
         [Fact]

@@ -126,7 +126,7 @@ namespace Lordetro.Em2s.NetworkInterventions.Connectors
                             }
                         }
                     }
-                    catch (GeoConceptApiServiceClientException exception)
+                    catch (Exception exception) when (exception is GeoConceptApiServiceClientException || exception is InvalidOperationException)
                     {
                         complaint.GeoLocationAccuracy = GeoLocationAccuracy.None;
                         errors.Add(exception.ToString());

@@ -147,7 +147,7 @@ namespace Lordetro.Em2s.NetworkInterventions.Connectors
                 }
               }
             }
-            catch (GeoConceptApiServiceClientException exception)
+            catch (Exception exception) when (exception is GeoConceptApiServiceClientException || exception is InvalidOperationException)
             {
               intervention.GeoLocationAccuracy = GeoLocationAccuracy.None;
               errors.Add(exception.ToString());

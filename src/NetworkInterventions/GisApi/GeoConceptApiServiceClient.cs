@@ -27,7 +27,9 @@ namespace Lordetro.Em2s.NetworkInterventions.GisApi
             var addressLine = Uri.EscapeDataString(request.AddressLine ?? string.Empty);
             var postCode = Uri.EscapeDataString(request.PostCode ?? string.Empty);
             var city = Uri.EscapeDataString(request.City ?? string.Empty);
-            var url = $"{settings.Url}?addressLine={addressLine}&postCode={postCode}&city={city}&countryCode={settings.CountryCode}&maxResponses={settings.MaxResponses}&srs={settings.Srs}&appkey={settings.ApiKey}&apptoken={settings.ApiToken}";
+            var apiKey = Uri.EscapeDataString(settings.ApiKey ?? string.Empty);
+            var apiToken = Uri.EscapeDataString(settings.ApiToken ?? string.Empty);
+            var url = $"{settings.Url}?addressLine={addressLine}&postCode={postCode}&city={city}&countryCode={settings.CountryCode}&maxResponses={settings.MaxResponses}&srs={settings.Srs}&appkey={apiKey}&apptoken={apiToken}";
             GisApiGetCoordinatesResponse result = null;
 
             try
