@@ -70,6 +70,9 @@ namespace Lordetro.Em2s.NetworkInterventions.Tests
             await manager.SaveComplaintsAsync(new[] { newer });
             var found = Assert.Single(await manager.FindComplaintsAsync(new ComplaintCriteria()));
             Assert.Equal((saved.Id, "newer", March.AddDays(1)), (found.Id, found.Comment, found.CreationDate));
+
+            await manager.SaveComplaintsAsync(new[] { NewComplaint("Q2", platform.Water.Id, March), NewComplaint("Q2", platform.Water.Id, March.AddDays(1)) });
+            Assert.Equal(March.AddDays(1), Assert.Single(await manager.FindComplaintsAsync(new ComplaintCriteria { RequestReference = "Q2" })).CreationDate);
         }
 
         [Fact]

@@ -41,14 +41,18 @@ namespace Lordetro.Em2s.NetworkInterventions.Sql
                     }
                     else
                     {
-                        complaintDatabase = context.Complaints.FirstOrDefault(c => complaint.RequestReference == c.RequestReference);
+                        complaintDatabase = context.Complaints.Local.FirstOrDefault(c => complaint.RequestReference == c.RequestReference)
+                            ?? context.Complaints.FirstOrDefault(c => complaint.RequestReference == c.RequestReference);
                     }
                     if (complaintDatabase != null)
                     {
                         if (complaintDatabase.CreationDatePersistable <= complaint.CreationDate)
                         {
                             UpdateComplaintDatabase(complaint, complaintDatabase);
-                            context.Complaints.Update(complaintDatabase);
+                            if (context.Entry(complaintDatabase).State != EntityState.Added)
+                            {
+                                context.Complaints.Update(complaintDatabase);
+                            }
                         }
                     }
                     else
