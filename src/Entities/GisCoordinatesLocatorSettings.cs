@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel.DataAnnotations;
-using System.Linq.Expressions;
 using System.Runtime.Serialization;
 
 using FendaVia.Em2s;
@@ -16,20 +15,20 @@ namespace Lordetro.Em2s.NetworkInterventions.Entities {
     public sealed class GisCoordinatesLocatorSettings
       : EntityBase {
 
-        private const String defaultSource = "WGS84";
+        private const String defaultSrs = "WGS84";
         private const Double goodAccuracyValue = 90;
         private const Double mediumAccuracyValue = 80;
         private const Double badAccuracyValue = 70;
 
         public GisCoordinatesLocatorSettings() : base() {
 
-            this.Srs = defaultSource;
+            this.Srs = defaultSrs;
             this.GoodAccuracy = goodAccuracyValue;
             this.MediumAccuracy = mediumAccuracyValue;
             this.BadAccuracy = badAccuracyValue;
 
-            this.Name =(String)AttributeHelper.GetDisplayName(this.GetType());
-            this.Mnemonic = (String)AttributeHelper.GetDisplayName(this.GetType());
+            this.Name = AttributeHelper.GetDisplayName(this.GetType());
+            this.Mnemonic = AttributeHelper.GetDisplayName(this.GetType());
         }
 
         [ConfigurationPersistable()]
@@ -82,7 +81,7 @@ namespace Lordetro.Em2s.NetworkInterventions.Entities {
             base.OnSave(context);
 
             if (String.IsNullOrWhiteSpace(this.Srs)) {
-                this.Srs = GisCoordinatesLocatorSettings.defaultSource;
+                this.Srs = GisCoordinatesLocatorSettings.defaultSrs;
             }
         }
 
@@ -90,33 +89,33 @@ namespace Lordetro.Em2s.NetworkInterventions.Entities {
 
             base.OnValidate(context);
 
-            if (!(this.GoodAccuracy.HasValue) || this.GoodAccuracy <= 0) {
-                context.AddPropertyError((Expression<Func<Double?>>)(() => this.GoodAccuracy), EntitiesResources.DefaultGoodAccuracyValue);
+            if (!this.GoodAccuracy.HasValue || this.GoodAccuracy <= 0) {
+                context.AddPropertyError(() => this.GoodAccuracy, EntitiesResources.DefaultGoodAccuracyValue);
             }
 
-            if (!(this.MediumAccuracy.HasValue) || this.MediumAccuracy <= 0) {
-                context.AddPropertyError((Expression<Func<Double?>>)(() => this.MediumAccuracy), EntitiesResources.DefaultMediumAccuracyValue);
+            if (!this.MediumAccuracy.HasValue || this.MediumAccuracy <= 0) {
+                context.AddPropertyError(() => this.MediumAccuracy, EntitiesResources.DefaultMediumAccuracyValue);
             }
 
-            if (!(this.BadAccuracy.HasValue) || this.BadAccuracy <= 0) {
-                context.AddPropertyError((Expression<Func<Double?>>)(() => this.BadAccuracy), EntitiesResources.DefaultBadAccuracyValue);
+            if (!this.BadAccuracy.HasValue || this.BadAccuracy <= 0) {
+                context.AddPropertyError(() => this.BadAccuracy, EntitiesResources.DefaultBadAccuracyValue);
             }
 
             if (this.GoodAccuracy.HasValue) {
                 if (this.MediumAccuracy.HasValue) {
                     if (this.BadAccuracy.HasValue) {
                         if (this.BadAccuracy > this.GoodAccuracy) {
-                            context.AddPropertyError((Expression<Func<Double?>>)(() => this.BadAccuracy), EntitiesResources.BadAccuracyCannotBeGreaterThanGoodAccuracy);
+                            context.AddPropertyError(() => this.BadAccuracy, EntitiesResources.BadAccuracyCannotBeGreaterThanGoodAccuracy);
                             return;
                         }
 
                         if (this.BadAccuracy > this.MediumAccuracy) {
-                            context.AddPropertyError((Expression<Func<Double?>>)(() => this.BadAccuracy), EntitiesResources.BadAccuracyCannotBeGreaterThanMediumAccuracy);
+                            context.AddPropertyError(() => this.BadAccuracy, EntitiesResources.BadAccuracyCannotBeGreaterThanMediumAccuracy);
                             return;
                         }
 
                         if (this.MediumAccuracy > this.GoodAccuracy) {
-                            context.AddPropertyError((Expression<Func<Double?>>)(() => this.MediumAccuracy), EntitiesResources.MediumAccuracyCannotBeGreaterThanGoodAccuracy);
+                            context.AddPropertyError(() => this.MediumAccuracy, EntitiesResources.MediumAccuracyCannotBeGreaterThanGoodAccuracy);
                         }
                     }
                 }

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Runtime.Serialization;
 using FendaVia.Em2s;
@@ -19,7 +18,7 @@ namespace Lordetro.Em2s.NetworkInterventions.GisApi
             this.status = status;
         }
 
-        public ReadOnlyCollection<GisApiGetCoordinatesResponseAddress> Addresses => ((IReadOnlyList<GisApiGetCoordinatesResponseAddress>)this.addresses).ToReadOnlyCollection();
+        public ReadOnlyCollection<GisApiGetCoordinatesResponseAddress> Addresses => this.addresses.ToReadOnlyCollection();
 
         public string Status => this.status;
     }
