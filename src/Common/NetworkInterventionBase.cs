@@ -148,9 +148,7 @@ namespace Lordetro.Em2s.NetworkInterventions
             get => CreationDate;
             set
             {
-                var date = value;
-                date = DateTime.SpecifyKind(date, DateTimeKind.Utc);
-                CreationDate = date;
+                CreationDate = DateTime.SpecifyKind(value, DateTimeKind.Utc);
             }
         }
 

@@ -200,8 +200,6 @@ namespace Lordetro.Em2s.NetworkInterventions.Connectors
     {
       ValidationHelper.IsNotNull(responseAddress);
 
-      GeoLocationAccuracy accuracy = GeoLocationAccuracy.Unknown;
-
       if (status == "ERROR")
       {
         return GeoLocationAccuracy.Error;
@@ -222,7 +220,7 @@ namespace Lordetro.Em2s.NetworkInterventions.Connectors
         return GeoLocationAccuracy.Bad;
       }
 
-      return accuracy;
+      return GeoLocationAccuracy.Unknown;
     }
 
     #endregion Private methods

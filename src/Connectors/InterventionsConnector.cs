@@ -228,8 +228,6 @@ namespace Lordetro.Em2s.NetworkInterventions.Connectors
 		{
 			ValidationHelper.IsNotNull(responseAddress);
 
-			GeoLocationAccuracy accuracy = GeoLocationAccuracy.Unknown;
-
 			if (status == "ERROR")
 			{
 				return GeoLocationAccuracy.Error;
@@ -250,7 +248,7 @@ namespace Lordetro.Em2s.NetworkInterventions.Connectors
 				return GeoLocationAccuracy.Bad;
 			}
 
-			return accuracy;
+			return GeoLocationAccuracy.Unknown;
 		}
 		#endregion Private methods
 

@@ -11,9 +11,7 @@ namespace Lordetro.Em2s.NetworkInterventions.Sql
         public NetworkInterventionsContext CreateDbContext(string[] args)
         {
 
-            string connectionString = "Data Source=NotUsed";
-
-            return new NetworkInterventionsContext(connectionString);
+            return new NetworkInterventionsContext("Data Source=NotUsed");
         }
     }
 }

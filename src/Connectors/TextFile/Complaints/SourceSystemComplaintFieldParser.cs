@@ -47,9 +47,7 @@ namespace Lordetro.Em2s.NetworkInterventions.Connectors
 			if (ParseHelper.IsNullValue(record, position, fileProvider.FormatSettings))
 				return true;
 
-			var value = record.GetString(position);
-
-			complaint.System = value;
+			complaint.System = record.GetString(position);
 
 			return true;
 		}
