@@ -21,11 +21,11 @@ namespace Lordetro.Em2s.NetworkInterventions {
             builder.RegisterEntityStoreService<INetworkInterventionsRepository, SqlNetworkInterventionsRepository>();
             builder.RegisterEntityStoreService<IOptions<SqlNetworkInterventionsOptions>>(DelegateConfigurableOptions.From<SqlNetworkInterventionsOptions>(options));
 
-            var o = DelegateConfigurableOptions.From<SqlNetworkInterventionsOptions>(options);
+            var sqlOptions = DelegateConfigurableOptions.From<SqlNetworkInterventionsOptions>(options);
 
-            using (var c = new NetworkInterventionsContext(o.Value.ConnectionString)) {
+            using (var context = new NetworkInterventionsContext(sqlOptions.Value.ConnectionString)) {
 
-                c.Database.Migrate();
+                context.Database.Migrate();
             }
 
             return builder;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace Lordetro.Em2s.NetworkInterventions.Connectors
 {
 	/// <summary>
-	/// Represent the resutl of a complaint acquisition.
+	/// Represent the result of a complaint acquisition.
 	/// </summary>
 	public sealed class ComplaintAcquisitionResults
 	{

@@ -58,8 +58,8 @@ namespace Lordetro.Em2s.NetworkInterventions.Sql
                     else
                     {
                         complaint.Id = Guid.NewGuid();
-                        var complaintDatabase2 = ConvertToComplaintDatabase(complaint);
-                        await context.Complaints.AddAsync(complaintDatabase2, cancellationToken).ConfigureAwait(false);
+                        var newComplaintDatabase = ConvertToComplaintDatabase(complaint);
+                        await context.Complaints.AddAsync(newComplaintDatabase, cancellationToken).ConfigureAwait(false);
 
                     }
                 }
@@ -82,8 +82,8 @@ namespace Lordetro.Em2s.NetworkInterventions.Sql
                     else
                     {
                         intervention.Id = Guid.NewGuid();
-                        var interventionDatabase2 = ConvertToInterventionDatabase(intervention);
-                        await context.Interventions.AddAsync(interventionDatabase2, cancellationToken).ConfigureAwait(false);
+                        var newInterventionDatabase = ConvertToInterventionDatabase(intervention);
+                        await context.Interventions.AddAsync(newInterventionDatabase, cancellationToken).ConfigureAwait(false);
                     }
                 }
                 await context.SaveChangesAsync(cancellationToken).ConfigureAwait(false);
@@ -276,7 +276,6 @@ namespace Lordetro.Em2s.NetworkInterventions.Sql
             {
                 throw new ArgumentNullException(nameof(complaint));
             }
-            complaintDatabase.TypeId = complaint.TypeId;
             complaintDatabase.TypeId = complaint.TypeId;
             complaintDatabase.Address = complaint.Address;
             complaintDatabase.CityReference = complaint.CityReference;

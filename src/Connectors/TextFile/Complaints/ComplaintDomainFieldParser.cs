@@ -45,19 +45,19 @@ namespace Lordetro.Em2s.NetworkInterventions.Connectors
 			}
 			else
 			{
-				var typeValue = record.GetString(position);
+				var domainValue = record.GetString(position);
 
-				var domainmapping = fileProvider.DomainMappings
-					.SingleOrDefault(field => string.Compare(field.Value, typeValue, StringComparison.CurrentCultureIgnoreCase) == 0);
+				var domainMapping = fileProvider.DomainMappings
+					.SingleOrDefault(field => string.Compare(field.Value, domainValue, StringComparison.CurrentCultureIgnoreCase) == 0);
 
-				if (domainmapping != null)
+				if (domainMapping != null)
 				{
-					complaint.Domain = domainmapping.Domain;
+					complaint.Domain = domainMapping.Domain;
 				}
 				else
 				{
 					complaint.Domain = "Unknown";
-					context.ReportWarning(ComplaintResources.MappingDomainError, typeValue);
+					context.ReportWarning(ComplaintResources.MappingDomainError, domainValue);
 				}
 			}
 

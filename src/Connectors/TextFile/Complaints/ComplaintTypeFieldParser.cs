@@ -52,12 +52,12 @@ namespace Lordetro.Em2s.NetworkInterventions.Connectors
 				{
 					var typeValue = record.GetString(position);
 
-					var interventionType = fileProvider.TypeMappings
+					var typeMapping = fileProvider.TypeMappings
 						.SingleOrDefault(field => string.Compare(field.ExternalType, typeValue, StringComparison.CurrentCultureIgnoreCase) == 0);
 
-					if (interventionType != null)
+					if (typeMapping != null)
 					{
-						complaint.TypeId = interventionType.Type.Id;
+						complaint.TypeId = typeMapping.Type.Id;
 						return true;
 					}
 					context.ReportError(ComplaintResources.MappingTypeError, typeValue);

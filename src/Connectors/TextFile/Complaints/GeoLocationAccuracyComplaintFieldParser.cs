@@ -51,11 +51,11 @@ namespace Lordetro.Em2s.NetworkInterventions.Connectors
 			}
 			else
 			{
-				var enumString = record.GetString(position);
-				if (Enum.TryParse(enumString, out GeoLocationAccuracy enumparsed) && Enum.IsDefined(enumparsed))
-					complaint.GeoLocationAccuracy = enumparsed;
+				var accuracyValue = record.GetString(position);
+				if (Enum.TryParse(accuracyValue, out GeoLocationAccuracy accuracy) && Enum.IsDefined(accuracy))
+					complaint.GeoLocationAccuracy = accuracy;
 				else
-					context.ReportWarning(ComplaintResources.ParseGeolocationAccuracyWarning, enumString, position);
+					context.ReportWarning(ComplaintResources.ParseGeolocationAccuracyWarning, accuracyValue, position);
 			}
 
 			return true;

@@ -71,7 +71,7 @@ namespace Lordetro.Em2s.NetworkInterventions.Connectors
                         {
                             context.AddError(new PropertyObjectValidationError(ObjectValidationErrorType.Error, InterventionUIResources.LongitudeMustBeDefinedIfLatitudeDefined, "Longitude"));
                         }
-                        else if (!hasLatitude & hasLongitude)
+                        else if (!hasLatitude && hasLongitude)
                         {
                             context.AddError(new PropertyObjectValidationError(ObjectValidationErrorType.Error, InterventionUIResources.LatitudeMustBeDefinedIfLongitudeDefined, "Latitude"));
                         }
