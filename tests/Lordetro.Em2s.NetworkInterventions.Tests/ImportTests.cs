@@ -71,13 +71,15 @@ namespace Lordetro.Em2s.NetworkInterventions.Tests
                 "C;01/03/2026;LEAK;eau;45;4",
                 ";2026-03-01 10:00:00;LEAK;eau;45;4",
                 "E;2026-03-01 10:00:00;LEAK;mer;45;4",
-                "F;2026-03-01 10:00:00;LEAK;gaz;45;4");
+                "F;2026-03-01 10:00:00;LEAK;gaz;45;4",
+                "G;2026-03-01 10:00:00;LEAK;eau;4,5;4,8");
 
             var results = connector.Acquire(platform.Execution, Platform.Window);
 
-            Assert.Equal(new[] { "A", "E" }, results.Interventions.Select(i => i.InterventionReference));
+            Assert.Equal(new[] { "A", "E", "G" }, results.Interventions.Select(i => i.InterventionReference));
+            Assert.Equal((0, 0), (results.Interventions.Last().Latitude, results.Interventions.Last().Longitude));
             Assert.Equal(0, results.Interventions.First().Latitude);
-            Assert.Equal("Unknown", results.Interventions.Last().Domain);
+            Assert.Equal("Unknown", results.Interventions.ElementAt(1).Domain);
             Assert.Equal(new[]
             {
                 "\"OTHER\" parameter couldn't be mapped on line {1}",
@@ -85,7 +87,7 @@ namespace Lordetro.Em2s.NetworkInterventions.Tests
                 "\"0\" is not a valid intervention Id. The field must be present on line {1}",
                 "Cannot resolve parent entity of network intervention",
             }, results.Errors);
-            Assert.Equal(new[] { "\"95\" is not a valid latitude value on line {1}", "\"mer\" parameter couldn't be mapped" }, results.Warnings);
+            Assert.Equal(new[] { "\"95\" is not a valid latitude value on line {1}", "\"mer\" parameter couldn't be mapped", "\"4,5\" is not a valid latitude value on line {1}", "\"4,8\" is not a valid longitude value on line {1}" }, results.Warnings);
 
             connector = platform.Interventions(Id, CreationDate, InterventionTextFileFieldType.Type, Domain, ForecastedStartDate, ForecastedEndDate, StartDate, EndDate, InterventionTextFileFieldType.GeoLocationAccuracy);
             platform.Write("interventions_2.csv",
@@ -107,19 +109,21 @@ namespace Lordetro.Em2s.NetworkInterventions.Tests
         public void FaultyComplaintLinesAreReported()
         {
             using var platform = new Platform();
-            var connector = platform.Complaints(ComplaintTextFileFieldType.Id, ComplaintTextFileFieldType.CreationDate, ComplaintTextFileFieldType.Type, ComplaintTextFileFieldType.ComplaintDomain, ComplaintTextFileFieldType.Latitude, ComplaintTextFileFieldType.GeoLocationAccuracy);
+            var connector = platform.Complaints(ComplaintTextFileFieldType.Id, ComplaintTextFileFieldType.CreationDate, ComplaintTextFileFieldType.Type, ComplaintTextFileFieldType.ComplaintDomain, ComplaintTextFileFieldType.Latitude, ComplaintTextFileFieldType.GeoLocationAccuracy, ComplaintTextFileFieldType.Longitude);
             platform.Write("complaints_1.csv",
-                "R1;2026-03-01 10:00:00;NOISE;eau;95;7",
-                "R2;2026-03-01 10:00:00;BARK;eau;45;Good",
-                "R3;bad;NOISE;eau;45;Good",
-                ";2026-03-01 10:00:00;NOISE;eau;45;Good",
-                "R5;2026-03-01 10:00:00;NOISE;mer;45;Good");
+                "R1;2026-03-01 10:00:00;NOISE;eau;95;7;4",
+                "R2;2026-03-01 10:00:00;BARK;eau;45;Good;4",
+                "R3;bad;NOISE;eau;45;Good;4",
+                ";2026-03-01 10:00:00;NOISE;eau;45;Good;4",
+                "R5;2026-03-01 10:00:00;NOISE;mer;45;Good;4",
+                "R6;2026-03-01 10:00:00;NOISE;eau;4,5;Medium;4,8");
 
             var results = connector.Acquire(platform.Execution, Platform.Window);
 
-            Assert.Equal("R1", Assert.Single(results.Complaints).RequestReference);
+            Assert.Equal(new[] { "R1", "R6" }, results.Complaints.Select(c => c.RequestReference));
+            Assert.Equal((0, 0), (results.Complaints.Last().Latitude, results.Complaints.Last().Longitude));
             Assert.Equal(new[] { "Alert import - MappingType", "Complaints text import - Import file - cannot parse date", "Can't find parent Entity" }, results.Errors);
-            Assert.Equal(new[] { "Geolocation accuracy is lower than 7", "Complaints text import - latitude value is not valid.", "Text file import - MappingDomain" }, results.Warnings);
+            Assert.Equal(new[] { "Geolocation accuracy is lower than 7", "Complaints text import - latitude value is not valid.", "Text file import - MappingDomain", "Complaints text import - cannot parse latitude format.", "Complaints text import - cannot parse longitude format." }, results.Warnings);
         }
 
         [Fact]

@@ -48,7 +48,7 @@ namespace Lordetro.Em2s.NetworkInterventions.Connectors
 				return true;
 			}
 
-			if (double.TryParse(record.GetString(position), NumberStyles.Any, CultureInfo.InvariantCulture, out double value))
+			if (double.TryParse(record.GetString(position), NumberStyles.Float, CultureInfo.InvariantCulture, out double value))
 			{
 				if (value >= minValue && value <= maxValue)
 					complaint.Latitude = value;

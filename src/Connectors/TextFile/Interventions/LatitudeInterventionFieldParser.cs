@@ -36,7 +36,7 @@ namespace Lordetro.Em2s.NetworkInterventions.Connectors {
 
             var text = record.GetString(position);
 
-            if (double.TryParse(text, NumberStyles.Any, CultureInfo.InvariantCulture, out double value)) {
+            if (double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out double value)) {
                 if (value >= minValue && value <= maxValue) {
                     intervention.Latitude = value;
                 }
